@@ -399,11 +399,14 @@ public class MAdController : DockStation.Module, IADManager
         bool r = base.Initialization();
 
         // Проверка: является ли текущее устройство тестовым.
-        AndroidJavaObject telephonyManager = new AndroidJavaObject("android.telephony.TelephonyManager");
+        // The TelephonyManager is a system service of the app's activity; outside Android there is none.
+        AndroidJavaObject telephonyManager = Application.platform != RuntimePlatform.Android ? null
+            : new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity")
+                .Call<AndroidJavaObject>("getSystemService", "phone");
         // If any listed number equals this device's ID, test mode and test ad IDs are used.
         foreach (string imei in testDevicesIMEIs)
             // Если текущий IMEI присутствует в списке тестовых устройств.
-            if (imei == telephonyManager.Call<string>("getDeviceId"))
+            if (telephonyManager != null && imei == telephonyManager.Call<string>("getDeviceId"))
             {
                 isTest = true;
                 break;

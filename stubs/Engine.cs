@@ -267,6 +267,11 @@ namespace UnityEngine
     {
         public static event Action quitting;
 
+        /// <summary>
+        /// The host is a phone; a test may set the editor instead.
+        /// </summary>
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
         public static void OpenURL(string url)
         {
             Debug.Log("Browser opens " + url);
@@ -316,18 +321,57 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The phone's Java side: getDeviceId answers this machine's name.
+    /// The phone's Java side: the activity hands out the phone service, whose getDeviceId answers this
+    /// machine's name. As on Android, a system service has no public constructor, and outside Android
+    /// no Java class can be reached.
     /// </summary>
     public class AndroidJavaObject
     {
+        private string className;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            if (Application.platform != RuntimePlatform.Android)
+                throw new AndroidJavaException("JNI is only found on Android.");
+            if (className == "android.telephony.TelephonyManager")
+                throw new AndroidJavaException("java.lang.NoSuchMethodError: no public constructor in " + className);
+            this.className = className;
         }
 
         public T Call<T>(string methodName, params object[] args)
         {
-            return methodName == "getDeviceId" ? (T)(object)Environment.MachineName : default(T);
+            object result = null;
+            if (className == "android.app.Activity" && methodName == "getSystemService" && (string)args[0] == "phone")
+                result = new AndroidJavaObject("android.app.Activity") { className = "android.telephony.TelephonyManager" };
+            else if (className == "android.telephony.TelephonyManager" && methodName == "getDeviceId")
+                result = Environment.MachineName;
+            return (T)result;
         }
+
+        public T GetStatic<T>(string fieldName)
+        {
+            return (T)(object)(className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" ? new AndroidJavaObject("android.app.Activity") : null);
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+
+    public class AndroidJavaException : Exception
+    {
+        public AndroidJavaException(string message) : base(message)
+        {
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        WindowsEditor,
+        Android
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -115,6 +115,16 @@ public class AdTests : SceneTest
     }
 
     [Fact]
+    public void InTheEditorAdsStartWithoutTestMode()
+    {
+        Application.platform = RuntimePlatform.WindowsEditor;
+        MAdController controller = MakeAdController(Config + "AD_TEST_IMEI_NUMBERS=" + Environment.MachineName + "\n");
+        Assert.False(controller.isTest);
+        Assert.Contains("AdMob: test mode off.", Printed);
+        Assert.Contains("isInitialized: True", Printed);
+    }
+
+    [Fact]
     public void ResetIdsClearsTheIdsOfAnUnlistedDevice()
     {
         MAdController controller = MakeAdController(Config + "AD_TEST_IMEI_NUMBERS=000\n", start: false);

@@ -94,6 +94,7 @@ public abstract class SceneTest : IDisposable
         File.Delete(PreBuildConfig.configPath);
         PreBuildConfig.configPath = shippedConfigPath;
         Advertisement.showResult = ShowResult.Finished;
+        Application.platform = RuntimePlatform.Android;
         Console.SetOut(console);
     }
 }
