@@ -25,8 +25,8 @@ public class SoundBoardController : MonoBehaviour {
     {
         // One page per 12 clips, rounded up: 25 clips give 3 pages; bottomBtns needs that many
         // entries.
-        bottomButtonsCount = (btns.Length/12);
-        if (btns.Length % 12 != 0)
+        bottomButtonsCount = (btns.Length/ButtonsCount);
+        if (btns.Length % ButtonsCount != 0)
         {
             bottomButtonsCount++;
         }
