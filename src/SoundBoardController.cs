@@ -41,9 +41,9 @@ public class SoundBoardController : MonoBehaviour {
     {
 
         pagenumber = page;
-        foreach (GameObject bnts in btnObjects)
+        foreach (GameObject btnObject in btnObjects)
         {
-            bnts.SetActive(false);
+            btnObject.SetActive(false);
         }
         if (bottomButtonsCount == pagenumber)
         {
