@@ -24,14 +24,7 @@ public class MGame : DockStation.Module, ICore
 
     protected override bool Initialization()
     {
-        bool buffer = true;
-
-        bool r = base.Initialization();
-
-        // Module succeeds only if base initialization succeeds.
-        r &= buffer;
-
-        return r;
+        return base.Initialization();
     }
 
     public override void LaunchModule()
